@@ -138,6 +138,11 @@ internal partial class MeasureViewModel : ViewModelBase
         window.Close();
       }
     }
+    catch (OperationCanceledException) when (IsMeasuring is false)
+    {
+      // Paused while a meter was reading: the run stays open, and the next Start measures that
+      // color again.
+    }
     catch (Exception exception)
     {
       _eventManager.HandleEvent(this,
