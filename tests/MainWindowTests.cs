@@ -161,7 +161,7 @@ public class MainWindowTests
         grid.SelectedItems.Add(ViewModel.Rows[5]);
         await Until(() => ViewModel.SelectedRows?.Count == 2);
 
-        Click(grid, MouseButton.Right);
+        Click(grid.GetVisualDescendants().OfType<DataGridRow>().Single(row => row.DataContext == ViewModel.Rows[5]), MouseButton.Right);
         Click(grid.ContextMenu!.Items.OfType<MenuItem>().Single());
         await Measure();
 
