@@ -62,7 +62,7 @@ public class MainWindowTests
     private async Task Measure()
     {
         MeasureWindow measure = (MeasureWindow)await WaitForDialog(_window, window => window is MeasureWindow);
-        Click(measure.GetVisualDescendants().OfType<Button>().Single());
+        Play(measure);
         await Until(() => !measure.IsVisible);
     }
 

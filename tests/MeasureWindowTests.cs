@@ -29,12 +29,6 @@ public class MeasureWindowTests
         return window;
     }
 
-    private static void Play(MeasureWindow window)
-    {
-        Button play = window.GetVisualDescendants().OfType<Button>().Single();
-        play.Command!.Execute(play.CommandParameter);
-    }
-
     [AvaloniaFact]
     public async Task A_run_reads_both_meters_on_every_colour_and_finishes()
     {

@@ -74,6 +74,14 @@ public static class TestApp
     }
 
     /// <summary>
+    /// Clicks the measuring window's Play button.
+    /// </summary>
+    public static void Play(MeasureWindow window)
+    {
+        Click(window.GetVisualDescendants().OfType<Button>().Single());
+    }
+
+    /// <summary>
     /// Lets the UI run until the condition holds, for 20 s at most.
     /// </summary>
     public static async Task Until(Func<bool> condition)
