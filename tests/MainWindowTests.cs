@@ -5,8 +5,11 @@ using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using Avalonia.Interactivity;
 using Avalonia.Media;
 using Avalonia.VisualTree;
+using Avalonia.Xaml.Interactivity;
+using CalibrateInstrument.Behaviors;
 using CalibrateInstrument.Lang;
 using CalibrateInstrument.Models;
 using CalibrateInstrument.ViewModels;
@@ -149,6 +152,14 @@ public class MainWindowTests
         Click(items[0]);
         Assert.Equal("Language", language.Header);
         Assert.Equal([true, false], items.Select(item => item.IsChecked));
+
+        // The behavior alone, on radio items with no command to handle the click first.
+        MenuItem english = new() { ToggleType = MenuItemToggleType.Radio, GroupName = "Language", IsChecked = true };
+        MenuItem chinese = new() { ToggleType = MenuItemToggleType.Radio, GroupName = "Language" };
+        MenuItem menu = new() { Items = { english, chinese } };
+        Interaction.GetBehaviors(menu).Add(new MenuItemMutuallyExclusiveBehavior());
+        chinese.RaiseEvent(new RoutedEventArgs(MenuItem.ClickEvent));
+        Assert.Equal([false, true], new[] { english.IsChecked, chinese.IsChecked });
     }
 
     [AvaloniaFact]

@@ -41,12 +41,10 @@ namespace CalibrateInstrument.Behaviors
         {
             if(sender is MenuItem menuItem)
             {
-                // Siblings are cleared only when the clicked item is already checked. An unchecked
-                // item is just checked, and the method returns.
+                // The clicked item is checked, and its checked siblings are cleared.
                 if (!menuItem.IsChecked)
                 {
                     menuItem.IsChecked = true;
-                    return;
                 }
                 if (AssociatedObject is not null)
                 {
