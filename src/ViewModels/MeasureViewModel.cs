@@ -46,7 +46,7 @@ internal partial class MeasureViewModel : ViewModelBase
   #region Properties
 
   [ObservableProperty]
-  private SolidColorBrush _color = new(Colors.White);
+  private SolidColorBrush _currentBrush = new(Colors.White);
 
   [ObservableProperty]
   private int _position;
@@ -226,7 +226,7 @@ internal partial class MeasureViewModel : ViewModelBase
       Dispatcher.UIThread.Post(() =>
       {
         // 只在测量的时候显示的颜色
-        Color = new SolidColorBrush(rgb, 1.0);
+        CurrentBrush = new SolidColorBrush(rgb, 1.0);
       });
 
       (Record, Record?) results = default;
