@@ -24,7 +24,7 @@ public class MeasureWindowTests
     {
         MeasureWindow window = new(colors, test, standard!);
         window.ColorMeasured += (_, e) => _measured.Add(e);
-        window.MeasurementFinished += (_, e) => _finished.TrySetResult(e.Excetpion);
+        window.MeasurementFinished += (_, e) => _finished.TrySetResult(e.Exception);
         window.Show();
         return window;
     }

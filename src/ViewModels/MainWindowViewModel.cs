@@ -139,7 +139,7 @@ internal partial class MainWindowViewModel : ViewModelBase
                 row.StandardCard = new StandardCard(e.Color, e.Target);
             }
         };
-        window.MeasurementFinished += (_, e) => failure = e.Excetpion;
+        window.MeasurementFinished += (_, e) => failure = e.Exception;
         await window.ShowDialog(owner);
 
         if (failure is not null and not OperationCanceledException)

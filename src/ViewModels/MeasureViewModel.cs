@@ -27,7 +27,7 @@ internal class ColorMeasuredEventArgs(Avalonia.Media.Color color, Record sample,
 internal class MeasurementFinishedEventArgs(Exception? exception = null)
   : EventArgs
 {
-  public Exception? Excetpion { get; } = exception;
+  public Exception? Exception { get; } = exception;
 }
 
 internal partial class MeasureViewModel : ViewModelBase
