@@ -116,11 +116,11 @@ public partial class MeasureWindow : Window
     {
         base.OnClosed(e);
 
-        var ds = this.DataContext as MeasureViewModel;
-        if(ds != null)
+        var viewModel = this.DataContext as MeasureViewModel;
+        if(viewModel != null)
         {
-            ds.MeasurementFinished -= OnMeasurementFinished;
-            ds.ColorMeasured -= OnColorMeasured;
+            viewModel.MeasurementFinished -= OnMeasurementFinished;
+            viewModel.ColorMeasured -= OnColorMeasured;
         }
    
         

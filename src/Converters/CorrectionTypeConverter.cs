@@ -34,7 +34,7 @@ namespace CalibrateInstrument.Converters
             {
                 // Matches only the labels of the current resource culture. A label saved under the
                 // other language, or any other text, falls through to null.
-                if(str == CalibrateInstrument.Lang.Resources.OnePointCal)
+                if(str == Lang.Resources.OnePointCal)
                 {
                     return CorrectionType.Simple;
                 }

@@ -16,7 +16,7 @@ namespace CalibrateInstrument.Converters
         {
             if(value is double[,] arr2d)
             {
-                var sb = new List<string>();
+                var rows = new List<string>();
                 for (int i = 0; i < arr2d.GetLength(0); i++)
                 {
                     var rowStrings = new string[arr2d.GetLength(1)];
@@ -26,13 +26,13 @@ namespace CalibrateInstrument.Converters
                         // Converting back loses that precision.
                         rowStrings[j] = arr2d[i, j].ToString("G5");
                     }
-                    sb.Add(string.Join('\t', rowStrings));
+                    rows.Add(string.Join('\t', rowStrings));
                 }
-                return string.Join('\n', sb);
+                return string.Join('\n', rows);
             }
             if(value is Matrix<double> matrix)
             {
-                var sb = new List<string>();
+                var rows = new List<string>();
                 for (int i = 0; i < matrix.RowCount; i++)
                 {
                     var rowStrings = new string[matrix.ColumnCount];
@@ -40,9 +40,9 @@ namespace CalibrateInstrument.Converters
                     {
                         rowStrings[j] = matrix[i, j].ToString("G5");
                     }
-                    sb.Add(string.Join('\t', rowStrings));
+                    rows.Add(string.Join('\t', rowStrings));
                 }
-                return string.Join('\n', sb);
+                return string.Join('\n', rows);
             }
             // Anything that is not a matrix shows as empty text rather than null.
             return string.Empty;

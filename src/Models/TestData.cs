@@ -38,7 +38,7 @@ namespace CalibrateInstrument.Models
             // The arrays must be the same length. Duplicate colours make Add throw.
             if(Colors.Length != RawResults.Length)
             {
-                throw new System.Runtime.Serialization.InvalidDataContractException();
+                throw new InvalidDataContractException();
             }
             for(int i = 0;i < Colors.Length;++i)
             {

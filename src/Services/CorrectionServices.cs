@@ -86,13 +86,12 @@ namespace CalibrateInstrument.Services
             var card = new double[tuples.Length, cols];
             for (int i = 0; i < tuples.Length; i++)
             {
-                var (standard, result) = tuples[i];
-                float[] rawResult = result.RawData;
-                StandardCard targetCard = standard;
-                raw[i, 0] = rawResult[0];
-                raw[i, 1] = rawResult[1];
-                raw[i, 2] = rawResult[2];
-                raw[i, 3] = rawResult[3];
+                var (targetCard, result) = tuples[i];
+                float[] rawData = result.RawData;
+                raw[i, 0] = rawData[0];
+                raw[i, 1] = rawData[1];
+                raw[i, 2] = rawData[2];
+                raw[i, 3] = rawData[3];
 
                 CIEXYZ xyz = targetCard.CIEXYZ;
 
@@ -101,7 +100,7 @@ namespace CalibrateInstrument.Services
                 card[i, 2] = xyz.Z;
                 // The fourth target is the sum of spectrum samples 66 to 90. This throws if the
                 // card has no spectrum, so every card used here needs one.
-                card[i, 3] = Enumerable.Range(66, 25).Select(_i => targetCard.Spectrum.Data[_i]).Sum();
+                card[i, 3] = Enumerable.Range(66, 25).Select(j => targetCard.Spectrum.Data[j]).Sum();
             }
             var rawMatrix = MathNet.Numerics.LinearAlgebra.Double.DenseMatrix.OfArray(raw);
             var cardMatrix = MathNet.Numerics.LinearAlgebra.Double.DenseMatrix.OfArray(card);
@@ -131,11 +130,11 @@ namespace CalibrateInstrument.Services
             for (int i = 0; i < tuples.Length; i++)
             {
                 var (standard, result) = tuples[i];
-                float[] rawResult = result.RawData;
+                float[] rawData = result.RawData;
                 Spectrum targetSpectrum = standard.Spectrum;
                 for (int j = 0; j < cols; j++)
                 {
-                    raw[i, j] = rawResult[j];
+                    raw[i, j] = rawData[j];
                     // The column order here must match the AS7341_ExWaves order, because the
                     // instrument applies the matrix column by column.
                     card[i, j] = targetSpectrum[RawResult.AS7341_ExWaves[j]];

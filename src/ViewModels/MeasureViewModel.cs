@@ -229,12 +229,8 @@ internal partial class MeasureViewModel : ViewModelBase
         CurrentBrush = new SolidColorBrush(rgb, 1.0);
       });
 
-      (Record, Record?) results = default;
-
       await Task.Delay(500);
-      results = await MeasureAsync();
-
-      yield return results;
+      yield return await MeasureAsync();
     }
   }
 }
